@@ -1,0 +1,7 @@
+namespace Obsalin
+{
+    public class CylaFenUser
+    {
+        public CylaFenUserData data { get; set; }
+    }
+}

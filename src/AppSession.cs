@@ -172,13 +172,13 @@ namespace Obsalin
             SearchKeyword = "";
             Category = "";
 
-            // Defaults to 6; page, scroll position and the three counters start at zero and all
-            // four flags start false.
+            // Defaults to 6; page and scroll position start at 1 (ProsesWatcher sets ScrollKe back to
+            // 1 on a new page), the three counters at zero, and all four flags start false.
             TargetLimit = 6;
             IsDebug = false;
             IsLoadImage = false;
-            Page = 0;
-            ScrollKe = 0;
+            Page = 1;
+            ScrollKe = 1;
             IsProcessing = false;
             IsStopScroll = false;
 

@@ -1,7 +1,13 @@
 namespace Obsalin
 {
+    /// <summary>
+    /// App settings
+    /// </summary>
     public class AppSettings
     {
+        /// <summary>
+        /// Constructor
+        /// </summary>
         public AppSettings()
         {
             this.Username = "";

@@ -1,10 +1,7 @@
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
 using Microsoft.Web.WebView2.WinForms;
 using Obsalin;
 using Mapster;
 using Obsalin.Services.Plus;
-using ReadWriteCsv;
-using Serenity.Services;
 using Sunny.UI;
 using System;
 using System.Linq;

@@ -1,7 +1,0 @@
-namespace Obsalin
-{
-    public class CylaFenUser
-    {
-        public CylaFenUserData data { get; set; }
-    }
-}

@@ -25,7 +25,7 @@ namespace Obsalin
             BtnStart = new Button { Text = "Start" };
             BtnStop = new Button { Text = "Stop" };
             BtnSettings = new Button { Text = "Settings" };
-            GridResults = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells };
+            GridResults = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
             var toolbar = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 34, Padding = new Padding(4) };
             toolbar.Controls.AddRange(new Control[] {
                 new Label { Text = "Keyword", AutoSize = true, Padding = new Padding(0, 6, 0, 0) }, TxtKeyword,
@@ -47,6 +47,7 @@ namespace Obsalin
         private void ShowResults()
         {
             GridResults.DataSource = Session.Results.ToList();
+            GridResults.AutoResizeColumns();
         }
     }
 }

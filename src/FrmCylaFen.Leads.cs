@@ -19,11 +19,11 @@ namespace Obsalin
             var items = (await WebView2Helper.FindElementsSafe(Driver, "//ul[@id='ads']/li/a[@data-user-id]", false)).ToList();
             foreach (var item in items)
             {
-                var url = await item.GetAttributeAsync("href");
                 if (Session.Targets.Count >= Session.TargetLimit)
                 {
                     break;
                 }
+                var url = await item.GetAttributeAsync("href");
                 if (!Session.ListIds.Contains(url))
                 {
                     Session.ListIds.Add(url);

@@ -51,12 +51,13 @@ namespace Obsalin
             FilterPhoneInitial = Put(new UITextBox(), TabFilters, 150, 40, 220);
             FilterPhoneInitialInfo = Put(new UILabel { Height = 80 }, TabFilters, 150, 68, 400);
             LblFilterUrls = Put(new UILabel(), TabFilters, 10, 155, 400);
-            FilterUrls = Put(new UITextBox { Multiline = true, ScrollBars = ScrollBars.Vertical, Height = 120 }, TabFilters, 10, 180, 540);
+            FilterUrls = Put(new UITextBox { Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Height = 120 }, TabFilters, 10, 180, 540);
 
             Controls.Add(Tab1);
             Tab1.BringToFront();
             ClientSize = new System.Drawing.Size(600, 420);
             Load += FrmAutoline24RsSetting_Load;
+            FormClosed += FrmCylaFenSetting_FormClosed;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;

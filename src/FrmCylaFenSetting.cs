@@ -15,6 +15,7 @@ namespace Obsalin
     {
         private AppSession Session;
         private bool SdhInit = false;
+        private AppSettings SavedCfg;
         private System.ComponentModel.IContainer components = null;
         private Sunny.UI.UITabControl Tab1;
         private System.Windows.Forms.TabPage TabOptions;
@@ -75,9 +76,15 @@ namespace Obsalin
 
         private void FrmAutoline24RsSetting_Load(object sender, EventArgs e)
         {
+            SavedCfg = Session.Cfg.Adapt<AppSettings>();
             SetCfg(Session.Cfg);
             SdhInit = true;
             this.SetFilterPhoneInitial();
+        }
+
+        private void FrmCylaFenSetting_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (DialogResult != DialogResult.OK) SavedCfg.Adapt(Session.Cfg);
         }
 
         private void BtnReset_Click(object sender, EventArgs e)
@@ -124,9 +131,9 @@ namespace Obsalin
                 {
                     IntervalDetailMax.Text = "0";
                 }
-                if (StringHelper.Right(FilterUrls.Text, 1) == "\r\n")
+                if (StringHelper.Right(FilterUrls.Text, Environment.NewLine.Length) == Environment.NewLine)
                 {
-                    FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
+                    FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - Environment.NewLine.Length);
                 }
                 num = 3;
                 Session.Cfg.Username = Username.Text;

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Sunny.UI;
 using Xunit;
@@ -29,6 +30,7 @@ namespace Obsalin.Tests
                 form.PhoneFormat.SelectedIndex = 1;
                 Ui.Get<UITextBox>(form, "FilterPhoneInitial").Text = "6, 7";
                 Ui.Get<UICheckBox>(form, "IsSaveOnlyHasPhone").Checked = true;
+                Ui.Get<UITextBox>(form, "FilterUrls").Text = "a.com" + Environment.NewLine + "b.com" + Environment.NewLine;
                 Ui.Get<UISymbolButton>(form, "btnOK").PerformClick();
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
@@ -41,6 +43,24 @@ namespace Obsalin.Tests
                 Assert.Equal("National <0>", cfg.PhoneFormat);
                 Assert.Equal("6, 7", cfg.FilterPhoneInitial);
                 Assert.True(cfg.IsSaveOnlyHasPhone);
+                Assert.Equal("a.com" + Environment.NewLine + "b.com", cfg.FilterUrls);
+            }
+        }
+
+        [Fact]
+        public void CancelLeavesTheSessionSettingsAsTheyWere()
+        {
+            var session = new AppSession("t", "t", new AppSettings { PhoneFormat = "National <0>", FilterPhoneInitial = "6" });
+            using (var form = new FrmCylaFenSetting(session))
+            {
+                form.Show();
+                form.PhoneFormat.SelectedIndex = 2;
+                Ui.Get<UITextBox>(form, "FilterPhoneInitial").Text = "7";
+                Ui.Get<UICheckBox>(form, "IsSaveOnlyHasPhone").Checked = true;
+                Ui.Get<UISymbolButton>(form, "btnCancel").PerformClick();
+                form.Close();
+
+                Assert.Equal(new object[] { "National <0>", "6", false }, new object[] { session.Cfg.PhoneFormat, session.Cfg.FilterPhoneInitial, session.Cfg.IsSaveOnlyHasPhone });
             }
         }
 

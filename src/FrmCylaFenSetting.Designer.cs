@@ -56,7 +56,7 @@ namespace Obsalin
             Controls.Add(Tab1);
             Tab1.BringToFront();
             ClientSize = new System.Drawing.Size(600, 420);
-            Load += FrmAutoline24RsSetting_Load;
+            Load += FrmCylaFenSetting_Load;
             FormClosed += FrmCylaFenSetting_FormClosed;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;

@@ -74,7 +74,7 @@ namespace Obsalin
 
         }
 
-        private void FrmAutoline24RsSetting_Load(object sender, EventArgs e)
+        private void FrmCylaFenSetting_Load(object sender, EventArgs e)
         {
             SavedCfg = Session.Cfg.Adapt<AppSettings>();
             SetCfg(Session.Cfg);

@@ -100,13 +100,13 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int num = 0;
+            int step = 0;
             try
             {
-                num = 1;
+                step = 1;
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-                num = 2;
+                step = 2;
                 if (IntervalListMin.Text == "")
                 {
                     IntervalListMin.Text = "0";
@@ -135,7 +135,7 @@ namespace Obsalin
                 {
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - Environment.NewLine.Length);
                 }
-                num = 3;
+                step = 3;
                 Session.Cfg.Username = Username.Text;
                 Session.Cfg.Password = Password.Text.EncryptRSA("");
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
@@ -150,7 +150,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug($"Exception at Next {num} : {ex.Message}", "btnOK_Click");
+                App.Debug($"Exception at Next {step} : {ex.Message}", "btnOK_Click");
             }
         }
 
@@ -217,12 +217,12 @@ namespace Obsalin
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
                         var prefixes = FilterPhoneInitial.Text.Split(", ", StringSplitOptions.None);
-                        var formated_prefixes = new List<string>();
+                        var formattedPrefixes = new List<string>();
                         foreach (var pref in prefixes)
                         {
-                            formated_prefixes.Add(prefixFormat + pref + "<br/>");
+                            formattedPrefixes.Add(prefixFormat + pref + "<br/>");
                         }
-                        r = String.Join("", formated_prefixes);
+                        r = String.Join("", formattedPrefixes);
                     }
                 }
             }catch(Exception ex)

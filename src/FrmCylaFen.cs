@@ -45,8 +45,8 @@ namespace Obsalin
                         return;
                     }
                     step = 8;
-                    var listdom = await WebView2Helper.FindElementsSafe(Driver, nextPageSelector, true);
-                    if (listdom.Length == 0)
+                    var nextPageLinks = await WebView2Helper.FindElementsSafe(Driver, nextPageSelector, true);
+                    if (nextPageLinks.Length == 0)
                     {
                         step = 9;
                         Session.IsStopScroll = true;
@@ -70,11 +70,11 @@ namespace Obsalin
                         return;
                     }
                     step = 12;
-                    if (listdom != null)
+                    if (nextPageLinks != null)
                     {
                         try
                         {
-                            await listdom.Last().ScrollIntoViewIfNeededAsync();
+                            await nextPageLinks.Last().ScrollIntoViewIfNeededAsync();
                             await Task.Delay(3000);
                         }
                         catch
@@ -83,8 +83,8 @@ namespace Obsalin
                     }
                 }
                 step = 13;
-                var oliTargets = await GetList();
-                int targetCount = oliTargets.Count;
+                var listItems = await GetList();
+                int targetCount = listItems.Count;
                 if (Session.IsDebug)
                 {
                     AddLog(string.Format(Module1.SERT("ɅɴɲɰȵɮȥɨȵȸȵɮȤɨȵɰɹɰɸɰɻɡɦȵȸȵɄɠɰɠɰȵɮȧɨȵɱɴɡɴ", 480248341), Session.Page, targetCount, Session.Targets.Count), Module1.SERT("羋羬群羭", 2074509250), true);
@@ -99,7 +99,7 @@ namespace Obsalin
                         return;
                     }
                     step = 16;
-                    var targetContainer = oliTargets.LastOrDefault();
+                    var targetContainer = listItems.LastOrDefault();
                     if (targetContainer != null)
                     {
                         try
@@ -172,8 +172,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                var pesan = ex;
-                AddLog(string.Format(Module1.SERT("__CNFGNID__B28DC882__CNFGNID__", 323412415), step, pesan.Message), Module1.SERT("뵎뵹뵹뵤뵹", 1797766411), true);
+                AddLog(string.Format(Module1.SERT("__CNFGNID__B28DC882__CNFGNID__", 323412415), step, ex.Message), Module1.SERT("뵎뵹뵹뵤뵹", 1797766411), true);
                 StopScrape();
             }
         }
